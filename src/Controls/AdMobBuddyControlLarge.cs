@@ -1,0 +1,20 @@
+using System;
+
+using Xamarin.Forms;
+
+namespace App2.Controls
+{
+    public class AdMobBuddyControlLarge : View
+    {
+        [Obsolete]
+        public static readonly BindableProperty AdUnitIdProperty =
+            BindableProperty.Create<AdMobBuddyControlLarge, string>(p => p.AdUnitId, "YOUR_ADMOB_LARGE_UNIT_ID");
+
+        [Obsolete]
+        public string AdUnitId
+        {
+            get { return (string)GetValue(AdUnitIdProperty); }
+            set { SetValue(AdUnitIdProperty, value); }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Android.Gms.Ads;
+using Android.Util;
+using App2.Controls;
+using App2.Droid.Renderer;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(AdMobBuddyControl), typeof(AdMobBuddyRenderer))]
+namespace App2.Droid.Renderer
+{
+    /// <summary>
+    /// Shows AdMobBuddyControl as a native AdMob standard banner, using the unit id from the
+    /// control.
+    /// </summary>
+    public class AdMobBuddyRenderer : ViewRenderer
+    {
+        public static void Init()
+        {
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<View> e)
+        {
+            base.OnElementChanged(e);
+            var element = this.Element as AdMobBuddyControl;
+
+            // Add this renderer's control to the view
+            if (element != null && (e.OldElement == null))
+            {
+                var _adview = new AdView(this.Context);
+                _adview.AdSize = AdSize.Banner;
+                _adview.AdUnitId = element.AdUnitId;
+                var requestbuilder = new AdRequest.Builder();
+                // Devices listed here get test ads.
+                requestbuilder.AddTestDevice("0709364EBA341E140B479ACA887DAA90");
+                requestbuilder.AddTestDevice("722053357B5EA7AB00397A0FDED8DB18");
+
+                _adview.LoadAd(requestbuilder.Build());
+                SetNativeControl(_adview);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace App2.Helpers
+{
+    internal enum TypeApp
+    {
+        tvPlay,
+        verTV,
+    }
+}
