@@ -11,6 +11,7 @@ namespace App2.Helpers
             Title = "TV Play";
             LinkApp = "https://play.google.com/store/apps/details?id=com.ralbelor.assistir";
             URLLista = "https://pastebin.com/raw/BHFAdszu";
+            URLVersao = "https://pastebin.com/raw/EBaYas9E";
         }
         public static object Contexto
         {
@@ -36,6 +37,12 @@ namespace App2.Helpers
         }
 
         public static string URLLista
+        {
+            get;
+            set;
+        }
+
+        public static string URLVersao
         {
             get;
             set;

@@ -13,7 +13,7 @@ namespace App2.Services
     {
         public async Task RunApi()
         {
-            string txtApi = "https://pastebin.com/raw/BHFAdszu";
+            string txtApi = Aplicativo.URLLista;
 
             try
             {
@@ -93,7 +93,7 @@ namespace App2.Services
 
         public async Task<RetVersao> RunVersao()
         {
-            string txtApi = "https://pastebin.com/raw/EBaYas9E";
+            string txtApi = Aplicativo.URLVersao;
 
             try
             {

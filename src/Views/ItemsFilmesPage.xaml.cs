@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using App2.Models;
 using App2.Views;
 using App2.ViewModels;
-using App2.Data;
 using App2.Interfaces;
 using App2.Services;
 
