@@ -12,6 +12,7 @@ namespace App2.Helpers
             LinkApp = "https://play.google.com/store/apps/details?id=com.ralbelor.assistir";
             URLLista = "https://pastebin.com/raw/BHFAdszu";
             URLVersao = "https://pastebin.com/raw/EBaYas9E";
+            URLApi = "YOUR_API_URL";
         }
         public static object Contexto
         {
@@ -43,6 +44,12 @@ namespace App2.Helpers
         }
 
         public static string URLVersao
+        {
+            get;
+            set;
+        }
+
+        public static string URLApi
         {
             get;
             set;
