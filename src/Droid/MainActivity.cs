@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content.PM;
-using Android.Runtime;
 using Android.OS;
 using Android.Gms.Ads;
 using Android.Views;
@@ -8,10 +7,8 @@ using Android.Widget;
 using System;
 using Android.Graphics;
 using Plugin.CurrentActivity;
-using Org.Json;
 using System.Collections.Generic;
-using OneSignalPush.Android;
-using Com.Onesignal;
+using Com.OneSignal;
 using Com.OneSignal.Abstractions;
 
 namespace App2.Droid
@@ -37,6 +34,7 @@ namespace App2.Droid
             // one before Forms starts.
             CrossCurrentActivity.Current.Activity = this;
             Activity = this;
+            App2.Helpers.Aplicativo.Contexto = this;
 
             TabLayoutResource = Resource.Layout.Tabbar;
             ToolbarResource = Resource.Layout.Toolbar;
@@ -148,7 +146,7 @@ namespace App2.Droid
                         var adInte = Xamarin.Forms.DependencyService.Get<App2.Interfaces.IAdmobInterstitial>();
                         adInte.Show();
 
-                        await App.Current.MainPage.Navigation.PushAsync(new App2.Views.ItemsChannelPage());
+                        await App.Current.MainPage.Navigation.PushAsync(new App2.Views.ItemsTvPage());
                     }
 
                 } else {

@@ -1,5 +1,4 @@
 using Android.Gms.Ads;
-using Android.Util;
 using App2.Controls;
 using App2.Droid.Renderer;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Gms.Ads;
 using Android.OS;
-using Android.Util;
 using Android.Widget;
 using App2.Droid.Renderer;
 using App2.Interfaces;
@@ -22,7 +21,7 @@ namespace App2.Droid.Renderer
         /// </summary>
         public void Show()
         {
-            var parent = Application.Context;
+            var parent = Android.App.Application.Context;
             _ad = new InterstitialAd(parent);
             _ad.AdUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
             InterstitialAdListener myAdListener = new InterstitialAdListener(_ad);

@@ -27,7 +27,7 @@ namespace App2.Droid.Renderer
         {
             try
             {
-                var builder = new AlertDialog.Builder(Aplicativo.Contexto);
+                var builder = new AlertDialog.Builder((Context)Aplicativo.Contexto);
                 builder.SetTitle(Aplicativo.Title);
                 builder.SetMessage(message);
 
@@ -48,7 +48,7 @@ namespace App2.Droid.Renderer
                     }
                     else
                     {
-                        Toast.MakeText(Aplicativo.Contexto, toast, ToastLength.Short).Show();
+                        Toast.MakeText((Context)Aplicativo.Contexto, toast, ToastLength.Short).Show();
                     }
                 });
 
@@ -59,7 +59,7 @@ namespace App2.Droid.Renderer
             {
                 // Errors while building or showing the dialog appear as a long toast with the
                 // exception message.
-                Toast.MakeText(Aplicativo.Contexto, ex.Message, ToastLength.Long).Show();
+                Toast.MakeText((Context)Aplicativo.Contexto, ex.Message, ToastLength.Long).Show();
             }
         }
 
@@ -69,7 +69,7 @@ namespace App2.Droid.Renderer
             {
                 // This replaces any earlier dialog reference, so CloseLoad only dismisses the most
                 // recent one.
-                _progressDialog = new ProgressDialog(Aplicativo.Contexto)
+                _progressDialog = new ProgressDialog((Context)Aplicativo.Contexto)
                 {
                     Indeterminate = true
                 };
@@ -96,7 +96,7 @@ namespace App2.Droid.Renderer
             {
                 // This is the same spinner without a Cancel button, so CloseLoad is the only way
                 // to dismiss it.
-                _progressDialog = new ProgressDialog(Aplicativo.Contexto)
+                _progressDialog = new ProgressDialog((Context)Aplicativo.Contexto)
                 {
                     Indeterminate = true
                 };
