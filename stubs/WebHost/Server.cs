@@ -41,9 +41,9 @@ namespace WebHost
                 {
                     context = listener.GetContext();
                 }
-                catch (HttpListenerException)
+                catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException)
                 {
-                    return;
+                    return; // closed
                 }
                 ThreadPool.QueueUserWorkItem(_ => Answer(context));
             }
@@ -52,17 +52,24 @@ namespace WebHost
         void Answer(HttpListenerContext context)
         {
             var file = Path.Combine(folder, Uri.UnescapeDataString(context.Request.Url.AbsolutePath.TrimStart('/')));
-            using (var response = context.Response)
+            try
             {
-                if (context.Request.HttpMethod != "GET" || !File.Exists(file))
+                using (var response = context.Response)
                 {
-                    response.StatusCode = 404;
-                    return;
+                    if (context.Request.HttpMethod != "GET" || !File.Exists(file))
+                    {
+                        response.StatusCode = 404;
+                        return;
+                    }
+                    var body = File.ReadAllBytes(file);
+                    response.ContentType = "application/json; charset=utf-8";
+                    response.ContentLength64 = body.Length;
+                    response.OutputStream.Write(body, 0, body.Length);
                 }
-                var body = File.ReadAllBytes(file);
-                response.ContentType = "application/json; charset=utf-8";
-                response.ContentLength64 = body.Length;
-                response.OutputStream.Write(body, 0, body.Length);
+            }
+            catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException)
+            {
+                // the client went away, or the server closed
             }
         }
 

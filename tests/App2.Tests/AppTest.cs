@@ -9,6 +9,7 @@ using Android.Content;
 using App2.Droid;
 using App2.Helpers;
 using App2.Models;
+using App2.Services;
 using Newtonsoft.Json;
 using StandIn;
 using WebHost;
@@ -91,14 +92,19 @@ namespace App2.Tests
         protected static void Inicia() =>
             Application.Context.StartActivity(new Intent(Application.Context, typeof(SplashActivity)));
 
-        /// <summary>Starts on an empty catalogue and goes on to the main tabs.</summary>
+        /// <summary>Starts on an empty catalogue and goes on to the main tabs, once the TV tab's
+        /// version check has stored its record (so that nothing of it is left for the next test).</summary>
         protected void IniciaNasAbas()
         {
             Inicia();
             EsperaTela("buttons: Click aqui para continuar!");
             Screen.Touch("Click aqui para continuar!");
             EsperaTela("tabs: [TV]");
+            Espera(() => Guardada() != null, "a verificação de versão");
         }
+
+        /// <summary>The version record the app stored.</summary>
+        protected static RetVersao Guardada() => new Repository<RetVersao>().Get(m => m.Id != "").Result;
 
         protected static void Espera(Func<bool> condicao, string oQue)
         {
@@ -115,7 +121,10 @@ namespace App2.Tests
 
         protected void EsperaSaida(string texto) => Espera(() => Mostrou(texto), "imprimir " + texto);
 
-        protected bool Mostrou(string texto) => saida.Linhas(inicio).Any(l => l.Contains(texto));
+        protected bool Mostrou(string texto) => Impresso.Any(l => l.Contains(texto));
+
+        /// <summary>What the test run printed since the test began.</summary>
+        protected List<string> Impresso => saida.Linhas(inicio);
 
         /// <summary>Standard output, kept line by line, as the device's screen prints it.</summary>
         class Saida : TextWriter

@@ -1,5 +1,4 @@
-using App2.Models;
-using App2.Services;
+using System.Linq;
 using App2.Views;
 using StandIn;
 using Xunit;
@@ -8,6 +7,7 @@ namespace App2.Tests
 {
     public class StartTests : AppTest
     {
+        // Job 1: start
         [Fact]
         public void InicioBaixaAListaEMostraAsAbas()
         {
@@ -23,6 +23,21 @@ namespace App2.Tests
             EsperaTela("TV Play | tabs: [TV], Filmes, Séries, Favoritos");
             EsperaTela("rows: NOTÍCIAS, ESPORTES");
             Assert.IsType<ItemsTvPage>(Screen.Page);
+            Espera(() => Guardada() != null, "a verificação de versão");
+        }
+
+        [Fact]
+        public void SemConexaoAvisaEInitPageVoltaParaASearchPage()
+        {
+            Servidor.Dispose();
+            Inicia();
+
+            EsperaSaida("[Alert] TV Play: Verifique sua conexão com a internet e tente novamente. [OK]");
+            EsperaTela("buttons: Click aqui para continuar!");
+            Screen.Touch("Click aqui para continuar!");
+
+            Espera(() => Impresso.Count(l => l.StartsWith("[Alert] TV Play: Verifique sua conexão")) == 2, "tentar de novo");
+            Assert.IsType<InitPage>(Screen.Page);
         }
     }
 }
