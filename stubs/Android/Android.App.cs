@@ -81,7 +81,7 @@ namespace Android.App
         {
             var button = Buttons.First(b => b.Text == text);
             Dismiss();
-            button.Handler?.Invoke(this, new DialogClickEventArgs(Buttons.IndexOf(button)));
+            button.Handler?.Invoke(this, new DialogClickEventArgs());
         }
     }
 
@@ -125,8 +125,7 @@ namespace Android.App
 
     public enum ProgressDialogStyle
     {
-        Spinner,
-        Horizontal
+        Spinner
     }
 
     public class ProgressDialog : AlertDialog

@@ -73,13 +73,7 @@ namespace Android.Content
 
         public Intent(Context packageContext, Type type) => Component = type;
 
-        public ActivityFlags Flags { get; private set; }
-
-        public Intent SetFlags(ActivityFlags flags)
-        {
-            Flags = flags;
-            return this;
-        }
+        public Intent SetFlags(ActivityFlags flags) => this;
 
         public Intent SetType(string type)
         {
@@ -116,9 +110,6 @@ namespace Android.Content
 
     public class DialogClickEventArgs : EventArgs
     {
-        public DialogClickEventArgs(int which) => Which = which;
-
-        public int Which { get; }
     }
 
     public class ClipData
@@ -161,10 +152,7 @@ namespace Android.Content.PM
 
     public enum LaunchMode
     {
-        Multiple,
-        SingleTop,
-        SingleTask,
-        SingleInstance
+        SingleTop = 1
     }
 }
 
