@@ -1,16 +1,21 @@
 // Does Android's part at start, and nothing more: points the app's web addresses at the server it
 // is given, launches SplashActivity, then passes each line typed on standard input to the touch
-// screen (StandIn.Screen) until standard input closes:
+// screen (StandIn.Screen), or as the push server to OneSignal, until standard input closes:
 //   <text>         touch what shows that text (a button, row, tab, toolbar item, dialog button)
 //   type <text>    type the text into the search bar and press search
 //   hold <row>     long-press a row to show its actions
 //   back           the back button
 //   screen         print the screen again
+//   push <json>    deliver a notification with that additional data, as received
+//   open [<action id>] <json>  deliver it as opened, by its body or by that action button
 using System;
+using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using App2.Droid;
 using App2.Helpers;
+using Com.OneSignal;
+using Newtonsoft.Json;
 using StandIn;
 
 namespace Launcher
@@ -50,6 +55,21 @@ namespace Launcher
                     Screen.Back();
                 else if (line == "screen")
                     Screen.Print();
+                else if (word == "push" || word == "open")
+                {
+                    var brace = rest.IndexOf('{');
+                    var actionID = brace > 0 ? rest.Substring(0, brace).Trim() : null;
+                    Dictionary<string, object> data;
+                    try { data = JsonConvert.DeserializeObject<Dictionary<string, object>>(brace < 0 ? "" : rest.Substring(brace)); }
+                    catch (JsonException) { data = null; }
+
+                    if (data == null)
+                        Console.WriteLine("[Push] not a JSON object: " + rest);
+                    else if (word == "push")
+                        MainThread.Run(() => OneSignal.Current.DeliverReceived(data));
+                    else
+                        MainThread.Run(() => OneSignal.Current.DeliverOpened(data, actionID));
+                }
                 else
                     Screen.Touch(line);
             }

@@ -25,7 +25,7 @@ namespace App2.Tests
 
             Recebe(Dados("video", "7"));
 
-            EsperaTela("Voltar para lista | toolbar: ic_favorite.png | buttons: Click aqui para Assistir!");
+            EsperaTela("Voltar para lista | toolbar: ic_favorite.png | text: CANAL 7 | buttons: Click aqui para Assistir!");
             Assert.IsType<ItemPlayerPage>(Screen.Page);
             Assert.True(Mostrou("[AdMob] interstitial"));
             Screen.Touch("Click aqui para Assistir!");

@@ -21,7 +21,7 @@ namespace App2.Tests
             EsperaTela("rows: CANAL 1 FILME, CANAL 1 HD, CANAL 1 SD");
 
             Screen.Touch("CANAL 1 HD");
-            EsperaTela("Voltar para lista | toolbar: ic_favorite.png | buttons: Click aqui para Assistir!");
+            EsperaTela("Voltar para lista | toolbar: ic_favorite.png | text: CANAL 1 HD | buttons: Click aqui para Assistir!");
             Assert.IsType<ItemPlayerPage>(Screen.Page);
             EsperaSaida("[AdMob] interstitial");
 
