@@ -125,9 +125,6 @@ namespace StandIn
         static string RowText(Cell cell) =>
             cell is TextCell text ? text.Text : Descendants(((ViewCell)cell).View).Prepend(((ViewCell)cell).View).OfType<Label>().FirstOrDefault()?.Text;
 
-        static bool InRow(Element element) =>
-            element.Parent != null && (element.Parent is Cell || InRow(element.Parent));
-
         static string Describe()
         {
             var nav = shown.FindLastIndex(p => p is NavigationPage);
@@ -141,7 +138,7 @@ namespace StandIn
             }
             Add("toolbar", Toolbar().Select(ToolbarText));
             Add("search", OnScreen<SearchBar>().Select(s => s.Text ?? ""));
-            Add("text", OnScreen<Label>().Where(l => !InRow(l)).Select(l => l.Text));
+            Add("text", OnScreen<Label>().Select(l => l.Text));
             Add("buttons", OnScreen<Button>().Select(b => b.Text));
             Add("rows", Rows().Select(r => RowText(r.Cell)));
             return string.Join(" | ", parts);
