@@ -11,7 +11,10 @@ namespace App2.Services
 {
     public class RestApi
     {
-        public async Task RunApi()
+        /// <summary>
+        /// Returns true once the downloaded list has been stored.
+        /// </summary>
+        public async Task<bool> RunApi()
         {
             string txtApi = Aplicativo.URLLista;
 
@@ -19,7 +22,7 @@ namespace App2.Services
             {
                 if (DateTime.Now < Convert.ToDateTime("03/07/2018 20:00:00"))
                 {
-                    new Repository<Category>().AddItem1AllAsync(new List<Category>{
+                    await new Repository<Category>().AddItem1AllAsync(new List<Category>{
                         new Category{
                             Id = "1",
                             Image = "http://logos.example/logo/camera.jpg",
@@ -28,7 +31,7 @@ namespace App2.Services
                             TvgMsg = ""
                         }});
 
-                    new Repository<SubCategory>().AddItem3AllAsync(new List<SubCategory>{
+                    await new Repository<SubCategory>().AddItem3AllAsync(new List<SubCategory>{
                         new SubCategory{
                             Id = "ce3951cc-7e98-4e87-a653-8461e5d665d2",
                             Category = "1",
@@ -38,7 +41,7 @@ namespace App2.Services
                             TvgMsg = ""
                         }});
 
-                    new Repository<Video>().AddItem2AllAsync(new List<Video>{
+                    await new Repository<Video>().AddItem2AllAsync(new List<Video>{
                         new Video{Id = Guid.NewGuid().ToString(), Image = "http://logos.example/logo/camera.jpg", IdCategory = "", category = "CANAL ABERTO",Name = "CANAL 1",url = "X1WMTVmVvlXYIBXahtGM5lVVo9UTWJ1ciZkVVVGbKFXVrVVMNFjVWV1a5wmUWplVWVFZwMmMKh1UqpUaSVEcxp1V4pVZWtWehhEZO1EbJl3VrJ1TVVVNHZFWwV1VGVEeVRlST5UbKZkWHx2TWZFcJd1V1omTXZFWShFZh10MC90VtNXMTZFcJZ1akNVTrlleW1GdrF2VKlUUrZVVi1mT0Q1V0RjYWZVcU1GcrZ1MoBjVyEDNVBTMzFGRKVlVthGcZVlWhRmRsZTUrlzVihUQ4RVMjhnYHJlRXhFbWdlRsNDVXFzSjVVNYJ2RshWTEZVWWJTNW50VKhlVqJ0UhtGchplRVh3UWRGdapnRsZFMxMDVsp1aX1WS3NFbshlYrVDWUdFd00UbJdXVtBnTStGcKdlVFlDUR1TP", Tab = "tv", TvgId = "CANAL 1",TvgMsg = "Click aqui"}});
                 } 
                 else
@@ -54,27 +57,32 @@ namespace App2.Services
                         if (response.IsSuccessStatusCode)
                         {
                             var l = JsonConvert.DeserializeObject<List<Video>>(content);
-                            if(l.Count > 0)
-                            {
-                                new Repository<Video>().DeleteAllItemAsync("Video");
-                                new Repository<SubCategory>().DeleteAllItemAsync("SubCategory");
-                                new Repository<Category>().DeleteAllItemAsync("Category");
-                            }
 
+                            // Both records are read before anything stored is deleted, so a list
+                            // without them keeps the stored lists.
                             var buscaCategories = l.Find(m => m.Id.Equals("-1"));
                             var objCategory = JsonConvert.DeserializeObject<List<Category>>(buscaCategories.Name);
-                            l.Remove(buscaCategories);
 
                             var buscaSubCategories = l.Find(m => m.Id.Equals("-2"));
                             var objSubCategory = JsonConvert.DeserializeObject<List<SubCategory>>(buscaSubCategories.Name);
+
+                            if(l.Count > 0)
+                            {
+                                await new Repository<Video>().DeleteAllItemAsync("Video");
+                                await new Repository<SubCategory>().DeleteAllItemAsync("SubCategory");
+                                await new Repository<Category>().DeleteAllItemAsync("Category");
+                            }
+
+                            l.Remove(buscaCategories);
                             l.Remove(buscaSubCategories);
 
                             foreach (var item in objCategory)
                             {
-                                new Repository<Category>().AddItemAsync(item);
+                                await new Repository<Category>().AddItemAsync(item);
                             }
-                            new Repository<SubCategory>().AddItem3AllAsync(objSubCategory);
-                            new Repository<Video>().AddItem2AllAsync(l);
+                            await new Repository<SubCategory>().AddItem3AllAsync(objSubCategory);
+                            await new Repository<Video>().AddItem2AllAsync(l);
+                            return true;
                         }else
                         {
                             var alerta = Application.Current?.MainPage?.DisplayAlert("TV Play", "Estamos em manutenção, tente novamente mais tarde.", "OK");
@@ -89,6 +97,8 @@ namespace App2.Services
                 if (alerta != null)
                     await alerta;
             }
+
+            return false;
         }
 
         public async Task<RetVersao> RunVersao()

@@ -36,5 +36,18 @@ namespace App2.Tests
             EsperaSaida("[Alert] TV Play: Estamos em manutenção, tente novamente mais tarde. [OK]");
             EsperaTela("rows: NOTÍCIAS, ESPORTES");
         }
+
+        [Fact]
+        public void ListaSemCategoriasAvisaConexaoEMantemOCatalogo()
+        {
+            PublicaCatalogo();
+            IniciaNasAbas();
+            Publica("lista.json", new[] { Video("61", "CANAL 6", "CANAL 1", "tv") });
+
+            Screen.Touch("Atualizar");
+
+            EsperaSaida("[Alert] TV Play: Verifique sua conexão com a internet e tente novamente. [OK]");
+            EsperaTela("rows: NOTÍCIAS, ESPORTES");
+        }
     }
 }
