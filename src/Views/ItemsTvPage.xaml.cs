@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Threading.Tasks;
 using App2.Controls;
 using App2.Helpers;
 using App2.Interfaces;
@@ -27,7 +28,7 @@ namespace App2.Views {
             if (DateTime.Now > Convert.ToDateTime("03/07/2018 20:00:00"))
 			{
                 var btnRefresh = new ToolbarItem { Text = "Atualizar", Order = ToolbarItemOrder.Secondary };
-                btnRefresh.Clicked += Refresh_Clicked;
+                btnRefresh.Clicked += async (s, e) => await Refresh_Clicked(s, e);
                 ToolbarItems.Add(btnRefresh);
 
                 var btnShareApp = new ToolbarItem { Text = "Compartilhar App", Order = ToolbarItemOrder.Secondary };
@@ -71,13 +72,14 @@ namespace App2.Views {
 			await Navigation.PushAsync(new ItemSearchPage());
 		}
 
-		async void Refresh_Clicked(object sender, EventArgs e)
+		async Task<bool> Refresh_Clicked(object sender, EventArgs e)
 		{
 			var loadingIndicator = DependencyService.Get<ILoad>();
 			loadingIndicator.OpenLoad("Aguarde, atualizando...");
-			await new RestApi().RunApi();
+			var atualizado = await new RestApi().RunApi();
 			loadingIndicator.CloseLoad();
 			viewModel.LoadItemsCommand.Execute(null);
+			return atualizado;
 		}
 
 		protected override async void OnAppearing()
@@ -114,11 +116,13 @@ namespace App2.Views {
                     // app-version check only runs on launches where the list is already current.
                     if (versaoListaLocal.VersaoLista < versaoLista.VersaoLista)
 					{
-						// Refresh_Clicked is async void and is not awaited here, so the new list
-						// version is stored before the download finishes.
-						Refresh_Clicked(null, null);
-						versaoListaLocal.VersaoLista = versaoLista.VersaoLista;
-						await new Repository<RetVersao>().UpdateItemAsync(versaoListaLocal);
+						// The new list version is stored only once the download has stored the new
+						// list, so a failed download is tried again on the next launch.
+						if (await Refresh_Clicked(null, null))
+						{
+							versaoListaLocal.VersaoLista = versaoLista.VersaoLista;
+							await new Repository<RetVersao>().UpdateItemAsync(versaoListaLocal);
+						}
 						return;
 					}
 

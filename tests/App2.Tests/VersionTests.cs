@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using App2.Models;
 using StandIn;
 using Xunit;
@@ -71,6 +73,25 @@ namespace App2.Tests
             EsperaTela("rows: INFANTIL");
             Espera(() => Guardada().VersaoLista == 2, "guardar a versão 2 da lista");
             Assert.False(Mostrou("[Dialog]"));
+        }
+
+        [Fact]
+        public void ListaNovaQueFalhaNaoGuardaAVersaoEAtualizaNaProxima()
+        {
+            PublicaCatalogo();
+            PublicaVersao(18, 1);
+            IniciaNasAbas();
+            PublicaVersao(18, 2);
+            File.Delete(Path.Combine(Pasta, "lista.json"));
+            Inicia();
+            EsperaSaida("[Alert] TV Play: Estamos em manutenção");
+            Espera(() => Impresso.Count(l => l == "[Progress] closed: Aguarde, atualizando...") == 2, "fechar a atualização");
+
+            PublicaLista(new[] { Categoria("7", "INFANTIL", "tv") }, new SubCategory[0], new Video[0]);
+            Inicia();
+
+            EsperaTela("rows: INFANTIL");
+            Espera(() => Guardada().VersaoLista == 2, "guardar a versão 2 da lista");
         }
     }
 }
