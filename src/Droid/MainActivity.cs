@@ -171,11 +171,12 @@ namespace App2.Droid
         }
 
         /// <summary>
-        /// Back presses are consumed here, so the back button never closes this activity.
+        /// Back presses go to Forms, which pops a pushed page; at the root nothing happens, so the
+        /// back button never closes this activity.
         /// </summary>
         public override void OnBackPressed()
         {
-
+            App.Current.MainPage.SendBackButtonPressed();
         }
     }
 }

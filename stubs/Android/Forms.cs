@@ -112,6 +112,13 @@ namespace Xamarin.Forms.Platform.Android
         public static int ToolbarResource { get; set; }
 
         protected void LoadApplication(Application application) => Screen.Load(this, application);
+
+        /// <summary>The back button goes to the app's pages first; when none of them takes it, the activity finishes.</summary>
+        public override void OnBackPressed()
+        {
+            if (!Application.Current.MainPage.SendBackButtonPressed())
+                base.OnBackPressed();
+        }
     }
 
     public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element

@@ -221,14 +221,7 @@ namespace StandIn
             ((ISearchBarController)search).OnSearchButtonPressed();
         });
 
-        /// <summary>The back button: pops the navigation stack; at its root, the activity's OnBackPressed.</summary>
-        public static void Back() => MainThread.Run(() =>
-        {
-            var nav = shown.OfType<NavigationPage>().LastOrDefault();
-            if (nav != null && nav.Navigation.NavigationStack.Count > 1)
-                nav.PopAsync();
-            else
-                activity.OnBackPressed();
-        });
+        /// <summary>The back button: the activity's OnBackPressed.</summary>
+        public static void Back() => MainThread.Run(() => activity.OnBackPressed());
     }
 }

@@ -51,11 +51,15 @@ namespace App2.Tests
 
         // Job 15: back button
         [Fact]
-        public void VoltarNaRaizNaoFazNada()
+        public void VoltarFechaAPaginaENaRaizNaoFazNada()
         {
             PublicaCatalogo();
             IniciaNasAbas();
+            Screen.Touch("NOTÍCIAS");
+            EsperaTela("NOTÍCIAS | rows: CANAL 1, CANAL 2");
 
+            Screen.Back();
+            EsperaTela("rows: NOTÍCIAS, ESPORTES");
             Screen.Back();
 
             Assert.IsType<ItemsTvPage>(Screen.Page);
