@@ -8,7 +8,7 @@ namespace App2.Controls
     {
         [Obsolete]
         public static readonly BindableProperty AdUnitIdProperty =
-            BindableProperty.Create<AdMobBuddyControlLarge, string>(p => p.AdUnitId, "YOUR_ADMOB_BANNER_UNIT_ID");
+            BindableProperty.Create<AdMobBuddyControlLarge2, string>(p => p.AdUnitId, "YOUR_ADMOB_BANNER_UNIT_ID");
 
         [Obsolete]
         public string AdUnitId

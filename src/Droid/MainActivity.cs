@@ -151,8 +151,8 @@ namespace App2.Droid
 
                 } else {
                     // This branch runs when there is no "call" key. The toast text comes from the
-                    // "msg" entry.
-                    message = additionalData.ContainsValue("") ? "" : (string)additionalData["msg"];
+                    // "msg" entry, empty when there is none.
+                    message = additionalData == null || additionalData.ContainsValue("") || !additionalData.ContainsKey("msg") ? "" : (string)additionalData["msg"];
 
                     Toast toast = new Toast(this.ApplicationContext)
                     {

@@ -182,6 +182,7 @@ namespace App2.Services
         }
         public void Dispose()
         {
+            _conexao.Dispose();
             GC.SuppressFinalize(this);
         }
     }

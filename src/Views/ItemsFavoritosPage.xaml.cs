@@ -90,7 +90,7 @@ namespace App2.Views
                     Aplicativo.viewModel.LoadItemsCommand.Execute(null);
                 }
 
-                rep.Dispose();
+                repF.Dispose();
 
                 return;
             }

@@ -75,6 +75,8 @@ namespace Android.Content
 
         public Intent SetFlags(ActivityFlags flags) => this;
 
+        public Intent AddFlags(ActivityFlags flags) => this;
+
         public Intent SetType(string type)
         {
             this.type = type;

@@ -34,7 +34,7 @@ namespace App2.Droid.Renderer
             intent.PutExtra(Intent.ExtraSubject, title ?? string.Empty);
             intent.SetType("text/plain");
             intent.SetFlags(ActivityFlags.ClearTop);
-            intent.SetFlags(ActivityFlags.NewTask);
+            intent.AddFlags(ActivityFlags.NewTask);
 
             // Android allows starting an activity from the application context only when NewTask
             // is set.
