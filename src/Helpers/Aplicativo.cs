@@ -66,14 +66,14 @@ namespace App2.Helpers
         {
             try
             {
-                String txt = Fibonacci(Texto);
+                String txt = Inverte(Texto);
 
                 // pega string base64
                 Byte[] b = Convert.FromBase64String(txt);
 
                 // converte a string
                 txt = Encoding.UTF8.GetString(b);
-                txt = Fibonacci(txt);
+                txt = Inverte(txt);
 
                 b = Convert.FromBase64String(txt);
                 txt = Encoding.UTF8.GetString(b);
@@ -81,7 +81,7 @@ namespace App2.Helpers
                 b = Convert.FromBase64String(txt);
                 txt = Encoding.UTF8.GetString(b);
 
-                txt = Fibonacci(txt);
+                txt = Inverte(txt);
 
                 txt = txt.Replace("ush63nshgrdf", "");
 
@@ -97,7 +97,7 @@ namespace App2.Helpers
             }
         }
 
-        public static string Fibonacci(String Texto)
+        public static string Inverte(String Texto)
         {
             string result = "";
             for (int index = Texto.Length; index > 0; index--)
