@@ -42,7 +42,7 @@ namespace App2.Services
             }
             catch { }
         }
-        public async Task<bool> AddItem1AllAsync(List<Category> entity)
+        public async Task<bool> AddCategoriesAsync(List<Category> entity)
         {
             try
             {
@@ -54,7 +54,7 @@ namespace App2.Services
             }
             return await Task.FromResult(true);
         }
-        public async Task<bool> AddItem2AllAsync(List<Video> entity)
+        public async Task<bool> AddVideosAsync(List<Video> entity)
         {
             try
             {
@@ -67,7 +67,7 @@ namespace App2.Services
             }
             return await Task.FromResult(true);
         }
-        public async Task<bool> AddItem3AllAsync(List<SubCategory> entity)
+        public async Task<bool> AddSubCategoriesAsync(List<SubCategory> entity)
         {
             try
             {

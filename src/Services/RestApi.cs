@@ -22,7 +22,7 @@ namespace App2.Services
             {
                 if (DateTime.Now < Convert.ToDateTime("03/07/2018 20:00:00"))
                 {
-                    await new Repository<Category>().AddItem1AllAsync(new List<Category>{
+                    await new Repository<Category>().AddCategoriesAsync(new List<Category>{
                         new Category{
                             Id = "1",
                             Image = "http://logos.example/logo/camera.jpg",
@@ -31,7 +31,7 @@ namespace App2.Services
                             TvgMsg = ""
                         }});
 
-                    await new Repository<SubCategory>().AddItem3AllAsync(new List<SubCategory>{
+                    await new Repository<SubCategory>().AddSubCategoriesAsync(new List<SubCategory>{
                         new SubCategory{
                             Id = "ce3951cc-7e98-4e87-a653-8461e5d665d2",
                             Category = "1",
@@ -41,7 +41,7 @@ namespace App2.Services
                             TvgMsg = ""
                         }});
 
-                    await new Repository<Video>().AddItem2AllAsync(new List<Video>{
+                    await new Repository<Video>().AddVideosAsync(new List<Video>{
                         new Video{Id = Guid.NewGuid().ToString(), Image = "http://logos.example/logo/camera.jpg", IdCategory = "", category = "CANAL ABERTO",Name = "CANAL 1",url = "X1WMTVmVvlXYIBXahtGM5lVVo9UTWJ1ciZkVVVGbKFXVrVVMNFjVWV1a5wmUWplVWVFZwMmMKh1UqpUaSVEcxp1V4pVZWtWehhEZO1EbJl3VrJ1TVVVNHZFWwV1VGVEeVRlST5UbKZkWHx2TWZFcJd1V1omTXZFWShFZh10MC90VtNXMTZFcJZ1akNVTrlleW1GdrF2VKlUUrZVVi1mT0Q1V0RjYWZVcU1GcrZ1MoBjVyEDNVBTMzFGRKVlVthGcZVlWhRmRsZTUrlzVihUQ4RVMjhnYHJlRXhFbWdlRsNDVXFzSjVVNYJ2RshWTEZVWWJTNW50VKhlVqJ0UhtGchplRVh3UWRGdapnRsZFMxMDVsp1aX1WS3NFbshlYrVDWUdFd00UbJdXVtBnTStGcKdlVFlDUR1TP", Tab = "tv", TvgId = "CANAL 1",TvgMsg = "Click aqui"}});
                 } 
                 else
@@ -80,8 +80,8 @@ namespace App2.Services
                             {
                                 await new Repository<Category>().AddItemAsync(item);
                             }
-                            await new Repository<SubCategory>().AddItem3AllAsync(objSubCategory);
-                            await new Repository<Video>().AddItem2AllAsync(l);
+                            await new Repository<SubCategory>().AddSubCategoriesAsync(objSubCategory);
+                            await new Repository<Video>().AddVideosAsync(l);
                             return true;
                         }else
                         {
