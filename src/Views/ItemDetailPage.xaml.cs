@@ -29,13 +29,13 @@ namespace App2.Views
 
         async void Init()
         {
-            var share = DependencyService.Get<Interfaces.ILoad>();
-            share.OpenLoad2();
+            var load = DependencyService.Get<Interfaces.ILoad>();
+            load.OpenLoad2();
 
             // The loading indicator stays up for a fixed four seconds, independent of when items
             // finish loading.
             await System.Threading.Tasks.Task.Delay(4000);
-            share.CloseLoad();
+            load.CloseLoad();
         }
 
 
@@ -43,15 +43,15 @@ namespace App2.Views
         {
             try
             {
-                var position = (args.SelectedItem as Video);
+                var video = (args.SelectedItem as Video);
 
-                if (position == null)
+                if (video == null)
                     return;
 
                 try
                 {
                     var videoplayer = DependencyService.Get<Interfaces.IPlayVideo>();
-                    await videoplayer.Init(Helpers.Aplicativo.Descriptografa(position.url));
+                    await videoplayer.Init(Helpers.Aplicativo.Descriptografa(video.url));
                 }
                 catch (Exception)
                 {

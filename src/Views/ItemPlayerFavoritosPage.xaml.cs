@@ -18,7 +18,7 @@ namespace App2.Views
         /// favourite record, so it must hold every column to be saved.
         /// </summary>
         private Favorito _video;
-        private ToolbarItem toolbarShare;
+        private ToolbarItem toolbarFavorito;
 
         public ItemPlayerFavoritosPage(Favorito video)
         {
@@ -50,15 +50,15 @@ namespace App2.Views
             var repository = new Repository<Favorito>();
             var fav = await repository.Get(m => m.Id.Equals(this._video.Id));
 
-            toolbarShare = new ToolbarItem
+            toolbarFavorito = new ToolbarItem
             {
                 Icon = fav == null ? "ic_favorite.png" : "ic_favorite2.png",
                 Order = ToolbarItemOrder.Secondary
             };
 
-            toolbarShare.Clicked += ToolbarFavorito_Clicked;
+            toolbarFavorito.Clicked += ToolbarFavorito_Clicked;
 
-            ToolbarItems.Add(toolbarShare);
+            ToolbarItems.Add(toolbarFavorito);
 
             var load = DependencyService.Get<ILoad>();
             load.OpenLoad2();
@@ -71,7 +71,7 @@ namespace App2.Views
         {
             // The toolbar item is removed before the database awaits, so a second tap cannot start
             // another toggle while this one is running.
-            ToolbarItems.Remove(toolbarShare);
+            ToolbarItems.Remove(toolbarFavorito);
             var repository = new Repository<Favorito>();
             var fav = await repository.Get(m => m.Id.Equals(this._video.Id));
             if (fav == null)
@@ -106,15 +106,15 @@ namespace App2.Views
 
             // The icon is the reverse of the one chosen in Init, because fav still holds the state
             // from before this toggle.
-            toolbarShare = new ToolbarItem
+            toolbarFavorito = new ToolbarItem
             {
                 Icon = fav == null ? "ic_favorite2.png" : "ic_favorite.png",
                 Order = ToolbarItemOrder.Secondary
             };
 
-            toolbarShare.Clicked += ToolbarFavorito_Clicked;
+            toolbarFavorito.Clicked += ToolbarFavorito_Clicked;
 
-            ToolbarItems.Add(toolbarShare);
+            ToolbarItems.Add(toolbarFavorito);
         }
 
         private async void ButtonPlay_Clicked(object sender, EventArgs e)

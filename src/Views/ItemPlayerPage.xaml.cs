@@ -16,7 +16,7 @@ namespace App2.Views
     {
 
         private Video _video;
-        ToolbarItem toolbarShare;
+        ToolbarItem toolbarFavorito;
         public ItemPlayerPage(Video video)
         {
             InitializeComponent();
@@ -29,7 +29,7 @@ namespace App2.Views
             LabelDescription.Text = video.Name;
         
             ButtonPlay.Clicked += ButtonPlay_Clicked;
-            AdMobBuddyControlLarge mediaView = new AdMobBuddyControlLarge();
+            AdMobBuddyControlLarge admob = new AdMobBuddyControlLarge();
             
             Init();
         }
@@ -40,15 +40,15 @@ namespace App2.Views
             // ic_favorite when absent, ic_favorite2 when present.
             Favorito favoritoAntigo = await new Repository<Favorito>().Get(m => m.Id.Equals(_video.Id));
 
-            toolbarShare = new ToolbarItem
+            toolbarFavorito = new ToolbarItem
             {
                 Icon = (favoritoAntigo == null) ? "ic_favorite.png" : "ic_favorite2.png",
                 Order = ToolbarItemOrder.Primary
             };
 
-            toolbarShare.Clicked += ToolbarFavorito_Clicked;
+            toolbarFavorito.Clicked += ToolbarFavorito_Clicked;
 
-            this.ToolbarItems.Add(toolbarShare);
+            this.ToolbarItems.Add(toolbarFavorito);
 
             ILoad load2 =DependencyService.Get<ILoad>();
 
@@ -66,7 +66,7 @@ namespace App2.Views
         {
             // The heart is taken off while the change runs, so it cannot be tapped again until a
             // fresh item is added at the end.
-            this.ToolbarItems.Remove(toolbarShare);
+            this.ToolbarItems.Remove(toolbarFavorito);
 
             // The stored state is read again here rather than trusted from the icon, so add and
             // remove follow the database.
@@ -95,15 +95,15 @@ namespace App2.Views
        
             // Icons are the reverse of Init's choice because the state just flipped: an add now
             // shows ic_favorite2.
-            toolbarShare = new ToolbarItem
+            toolbarFavorito = new ToolbarItem
             {
                 Icon = (favoritoAntigo == null) ? "ic_favorite2.png" : "ic_favorite.png",
                 Order = ToolbarItemOrder.Primary
             };
 
-            toolbarShare.Clicked += ToolbarFavorito_Clicked;
+            toolbarFavorito.Clicked += ToolbarFavorito_Clicked;
 
-            this.ToolbarItems.Add(toolbarShare);
+            this.ToolbarItems.Add(toolbarFavorito);
         }
 
         private async void ButtonPlay_Clicked(object sender, EventArgs e)

@@ -45,9 +45,9 @@ namespace App2.Views
             if (item == null)
                 return;
 
-            var songInterstitial = DependencyService.Get<IAdmobInterstitial>();
+            var anuncio = DependencyService.Get<IAdmobInterstitial>();
             // The ad is shown first, then the player page is pushed.
-            songInterstitial.Show();
+            anuncio.Show();
 
             // The selection is cleared after the push so the same video can be chosen again.
             await Navigation.PushAsync(new ItemPlayerPage(item));

@@ -71,18 +71,18 @@ namespace App2.Views
             Repository<Video> rep = new Repository<Video>();
             // Favourites are matched to the catalogue by url alone. An empty result means the link
             // is no longer offered.
-            var Video = await rep.GetVideosAsync(m => m.url.Equals(item.url));
+            var videos = await rep.GetVideosAsync(m => m.url.Equals(item.url));
             rep.Dispose();
 
-            if (Video.Count == 0)
+            if (videos.Count == 0)
             {
                 await DisplayAlert(Aplicativo.Title, "Olá, este link está offline, estamos atualizando diariamente para que nada fique de fora ou pare de funcionar. Desde já agradecemos a sua compreensão!", "OK");
 
                 Repository<Favorito> repF = new Repository<Favorito>();
-                var Favorito = await repF.GetFavoritosAsync(m => m.url.Equals(item.url));
+                var favorito = await repF.GetFavoritosAsync(m => m.url.Equals(item.url));
                 // Removes the favourite that has the same url, so the offline link is not shown
                 // again.
-                await repF.DeleteItemAsync(Favorito);
+                await repF.DeleteItemAsync(favorito);
 
                 if (Aplicativo.viewModel != null)
                 {

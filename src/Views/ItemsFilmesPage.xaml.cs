@@ -94,10 +94,10 @@ namespace App2.Views
 
         private async void Refresh_Clicked(object sender, EventArgs e)
         {
-            var funcao = DependencyService.Get<ILoad>();
-            funcao.OpenLoad("Aguarde, atualizando...");
+            var load = DependencyService.Get<ILoad>();
+            load.OpenLoad("Aguarde, atualizando...");
             await new RestApi().RunApi();
-            funcao.CloseLoad();
+            load.CloseLoad();
             // Reload only after RunApi finishes, so the list shows the data it fetched.
             viewModel.LoadItemsCommand.Execute(null);
         }
