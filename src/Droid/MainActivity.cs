@@ -49,8 +49,7 @@ namespace App2.Droid
 
             MobileAds.Initialize(this, "YOUR_ADMOB_APP_ID");
 
-            var typeface = Typeface.CreateFromAsset(Assets, "fontawesome-webfont.ttf");
-            FontAwesome.TypeFace = typeface;
+            FontAwesome.TypeFace = Typeface.CreateFromAsset(Assets, "fontawesome-webfont.ttf");
 
             // Forms.Init must come before LoadApplication builds the Forms App.
             Xamarin.Forms.Forms.Init(this, savedInstanceState);

@@ -17,8 +17,7 @@ namespace App2.Services
         private SQLiteConnection _conexao;
         public Repository()
         {
-            IData _Data = DependencyService.Get<IData>();
-            string dbPath = Path.Combine(_Data.DiretorioBD, "database_tvplay_new.db3");
+            string dbPath = Path.Combine(DependencyService.Get<IData>().DiretorioBD, "database_tvplay_new.db3");
             _conexao = new SQLiteConnection(dbPath);
 
             try{
@@ -135,9 +134,7 @@ namespace App2.Services
         }
         public async Task<T> Get(Expression<Func<T, bool>> filter)
         {
-            var result = await Task.FromResult(_conexao.Table<T>().Where(filter).FirstOrDefault());
-
-            return result;
+            return await Task.FromResult(_conexao.Table<T>().Where(filter).FirstOrDefault());
         }
         public async Task<List<Category>> GetCategoryAsync(string tab)
         {
@@ -166,19 +163,15 @@ namespace App2.Services
         }
         public async Task<Favorito> GetFavoritosAsync(Expression<Func<Favorito, bool>> filter)
         {
-            var result = await Task.FromResult(_conexao.Table<Favorito>().Where(filter).FirstOrDefault());
-            return result;
+            return await Task.FromResult(_conexao.Table<Favorito>().Where(filter).FirstOrDefault());
         }
         public async Task<int> Count()
         {
-            var result = await Task.FromResult(_conexao.Table<T>().Count());
-
-            return result;
+            return await Task.FromResult(_conexao.Table<T>().Count());
         }
         public async Task<int> Count(Expression<Func<T, bool>> filter)
         {
-            var result = await Task.FromResult(_conexao.Table<T>().Where(filter).Count());
-            return result;
+            return await Task.FromResult(_conexao.Table<T>().Where(filter).Count());
         }
         public void Dispose()
         {
