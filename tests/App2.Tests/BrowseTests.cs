@@ -6,7 +6,6 @@ namespace App2.Tests
 {
     public class BrowseTests : AppTest
     {
-        // Jobs 2, 3, 4: browse TV, Filmes, Séries
         [Theory]
         [InlineData("TV", "rows: NOTÍCIAS, ESPORTES", "NOTÍCIAS", "rows: CANAL 1, CANAL 2", "CANAL 1", "rows: CANAL 1 HD, CANAL 1 SD", "CANAL 1 HD", "12")]
         [InlineData("Filmes", "rows: AÇÃO, TERROR", "AÇÃO", "rows: FILMES DE AÇÃO", "FILMES DE AÇÃO", "rows: O RESGATE", "O RESGATE", "41")]
@@ -50,7 +49,6 @@ namespace App2.Tests
             Assert.Single(Impresso, l => l.StartsWith("[Intent]"));
         }
 
-        // Job 12: ads
         [Fact]
         public void PaginasMostramBannersDoAdMob()
         {

@@ -13,7 +13,6 @@ namespace App2.Tests
 {
     public class DeviceTests : AppTest
     {
-        // Job 13: spinners
         [Fact]
         public void SpinnersAbremEFechamOUltimo()
         {
@@ -37,7 +36,6 @@ namespace App2.Tests
                 Impresso.Skip(antes).Take(3));
         }
 
-        // Job 14: clipboard
         [Fact]
         public void ClipBoardDevolveOTextoDoPrimeiroItem()
         {
@@ -49,7 +47,6 @@ namespace App2.Tests
             Assert.Equal("http://canal.example/1", MainThread.Run(() => new Load().ClipBoard()));
         }
 
-        // Job 15: back button
         [Fact]
         public void VoltarFechaAPaginaENaRaizNaoFazNada()
         {

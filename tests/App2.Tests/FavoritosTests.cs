@@ -20,7 +20,6 @@ namespace App2.Tests
             EsperaSaida("[Alert] TV Play: Este item foi adicionado aos favoritos! [OK]");
         }
 
-        // Job 6: favourites
         [Fact]
         public void FavoritoAdicionadoAbreNaAbaEToca()
         {

@@ -15,7 +15,6 @@ namespace App2.Tests
         static Dictionary<string, object> Dados(string call, object id) =>
             id == null ? new Dictionary<string, object> { { "call", call } } : new Dictionary<string, object> { { "call", call }, { "id", id } };
 
-        // Job 11: push notifications
         [Fact]
         public void PushDeVideoAbreOPlayerDoVideoDaApi()
         {

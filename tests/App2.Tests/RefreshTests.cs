@@ -7,7 +7,6 @@ namespace App2.Tests
 {
     public class RefreshTests : AppTest
     {
-        // Job 7: refresh
         [Fact]
         public void AtualizarTrocaOCatalogo()
         {

@@ -6,7 +6,6 @@ namespace App2.Tests
 {
     public class SearchTests : AppTest
     {
-        // Job 5: search
         [Fact]
         public void PesquisaListaOsVideosComOTextoEAbreOPlayer()
         {

@@ -7,7 +7,6 @@ namespace App2.Tests
 {
     public class ShareTests : AppTest
     {
-        // Job 9: share the app
         [Fact]
         public void CompartilharEnviaOTituloEOLink()
         {
@@ -20,7 +19,6 @@ namespace App2.Tests
             EsperaSaida($"[Intent] android.intent.action.SEND text/plain android.intent.extra.TEXT=(TV Play - {Servidor.Address}loja) android.intent.extra.SUBJECT=(TV Play)");
         }
 
-        // Job 10: rate the app
         [Fact]
         public void AvaliarAbreALoja()
         {

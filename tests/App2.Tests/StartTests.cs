@@ -7,7 +7,6 @@ namespace App2.Tests
 {
     public class StartTests : AppTest
     {
-        // Job 1: start
         [Fact]
         public void InicioBaixaAListaEMostraAsAbas()
         {

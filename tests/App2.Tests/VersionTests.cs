@@ -20,7 +20,6 @@ namespace App2.Tests
             Inicia();
         }
 
-        // Job 8: version check
         [Fact]
         public void VersaoNovaDoAppAbreODialogoEAtualizarAbreALoja()
         {
